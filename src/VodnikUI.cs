@@ -155,8 +155,13 @@ public class VodnikUI : MonoBehaviour {
 			
 		}
 
-		// Node 0 is the enemy's own cell, so driving starts at node 1; a path of one node would
-		// make this index out of range.
+		// Node 0 is the enemy's own cell, so driving starts at node 1; a path of one node has no
+		// node to drive to, so the path is planned again in the next frame.
+		if(trenutnaPot.Count < 2)																	//CILJ JE ŽE DOSEŽEN
+		{
+			globalne.ZnovaZacniASTAR = true;														//PLANIRAJ ZNOVA
+			return;
+		}
 		trenutnaTocka = 0;																			//PRVO VOZLIŠČE JE TRENUTNA LOKACIJA
 		trenutnaTocka++;																			//ZAČNEMO Z NASLEDNJIM VOZLIŠČEM
 		
