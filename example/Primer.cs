@@ -83,7 +83,7 @@ public static class Primer {
 	{
 		GameObject tank = new GameObject(ime);
 		tank.transform.position = new Vector3(x, 7, z);
-		tank.AddComponent<Collider>().radius = 1;											//DOTIK S CHECKPOINTOM 1.5 PRED SREDIŠČEM
+		tank.AddComponent<Collider>().radius = 2;											//DOTIK S CHECKPOINTOM 2.5 PRED SREDIŠČEM, DALJŠI OD KORAKA NAJDALJŠEGA OKVIRJA
 		return tank;
 	}
 

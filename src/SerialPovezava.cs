@@ -164,6 +164,7 @@ public class SerialPovezava : MonoBehaviour {
 			if (sp.IsOpen)											//AKO JE PORT ŽE ODPRT, GA ZAPRI
 			{
 				sp.Close(); 
+				sp.Open();											//IN GA ZNOVA ODPRI
 
 				print ("Closing port, because it was already open!");
 			} 

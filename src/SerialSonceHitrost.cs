@@ -76,6 +76,7 @@ public class SerialSonceHitrost : MonoBehaviour {
 			if (sp.IsOpen)
 			{
 				sp.Close(); 
+				sp.Open();
 
 				print ("Closing port, because it was already open!");
 			} 

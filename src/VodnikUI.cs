@@ -190,6 +190,7 @@ public class VodnikUI : MonoBehaviour {
 		// position test.
 		checkPoint.transform.position = koordinateTocke;
 		
+		globalne.vozimG = false;																	//MED OBRAČANJEM NE VOZI
 		globalne.obracamG = true;																	//TANK SE MORA OBRNITI PROTI TOČKI
 	}
 	

@@ -79,5 +79,13 @@ public class IgraTest {
 		Scena.Poslji(scena.krmilnik7, "1");
 		scena.Okvirji(1);
 		Assert.Equal(42, tank.position.x, 0.5);
+
+		Application.Load(1);													//SCENA SE NALOŽI ZNOVA, PORTA STA ŠE ODPRTA
+		scena.Okvirji(1);
+		Scena.Poslji(scena.krmilnik8, "l");
+		Scena.Poslji(scena.krmilnik7, "w");
+		scena.Okvirji(50);
+		Assert.Equal(0.2f, Scena.Komponenta<Light>("Sonce").intensity);
+		Assert.Equal(52, GameObject.Find("TankIgralec").transform.position.x, 0.5);
 	}
 }

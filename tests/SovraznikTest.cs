@@ -17,7 +17,7 @@ public class SovraznikTest {
 		Assert.Equal(10, (vozlisce - start).magnitude, 0.01);
 		int vozlisca = 1;
 		for (int i = 0; i < 600 && Celica(sovraznik.position) != (8, 15); i++) {
-			scena.Okvirji(1, 0.1f);
+			scena.Okvirji(1, i == 9 ? 1 : 0.1f);								//EN DOLG OKVIR, KOT OB PRITISKU NA DCT
 			(int vrstica, int stolpec) = Celica(sovraznik.position);
 			Assert.Equal(0, mapa[vrstica][stolpec]);						//SAMO PO PROSTIH CELICAH
 			if (checkPoint.position != vozlisce) {							//CHECKPOINT NA NASLEDNJEM VOZLIŠČU

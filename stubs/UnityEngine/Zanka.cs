@@ -48,8 +48,8 @@ namespace UnityEngine {
 
 		// One frame of dt seconds, in Unity's order of messages.
 		public static void Frame(float dt) {
-			Time.deltaTime = dt;
-			Time.time += dt;
+			Time.deltaTime = Math.Min(dt, 1 / 3f);						// as in Unity, at most maximumDeltaTime
+			Time.time += Time.deltaTime;
 			Time.frameCount++;
 			List<Component> vse = GameObject.All.SelectMany(g => g.komponente).ToList();
 			foreach (Component k in vse.Where(k => !k.zagnan)) {
