@@ -12,7 +12,7 @@ public class SerialPovezava : MonoBehaviour {
 	*/
 	
 	public int count;
-	private static System.IO.Ports.SerialPort sp = new System.IO.Ports.SerialPort("COM7", 9600);	//OBJEKT SERIJSKEGA PORTA
+	private static SerialPort sp = new SerialPort("COM7", 9600);									//OBJEKT SERIJSKEGA PORTA
 	
 	public float hitrost = 10.0f;												//HITROST VOZILA V SMERI X
 	public float hitrostRotacije = 30.0f;										//HITROST OBRAČANJA TANKA
@@ -63,16 +63,16 @@ public class SerialPovezava : MonoBehaviour {
 		{
 			try
 			{
-				char badak = (char)sp.ReadByte();										//PREBERI UKAZ
+				char ukaz = (char)sp.ReadByte();										//PREBERI UKAZ
 				
-				if(badak == 'g' && globalne.dovoliStreljanjeZGamepadom)					//AKO JE PRIŠEL UKAZ ZA STREL IN JE STRELJANJE DOVOLJENO
+				if(ukaz == 'g' && globalne.dovoliStreljanjeZGamepadom)					//AKO JE PRIŠEL UKAZ ZA STREL IN JE STRELJANJE DOVOLJENO
 				{
 					globalne.strelZGamepadom = true;
 					sp.Write("z");														//POŠLJI POTRDITVENO KODO
 					ponastavljeno = false;
 				}
 				
-				if(badak == 'p' && !globalne.pavzirano)									//UKAZ ZA PAVZO
+				if(ukaz == 'p' && !globalne.pavzirano)									//UKAZ ZA PAVZO
 				{
 					globalne.pavziraj = true;
 					globalne.pavzirano = true;
@@ -80,25 +80,25 @@ public class SerialPovezava : MonoBehaviour {
 				
 				// Each flag is set once per key press and held until '1' arrives, so a single byte
 				// keeps the tank moving over following frames.
-				if(badak == 'w' && !hitrostNastavljenaP)								//VOŽNJA NAPREJ
+				if(ukaz == 'w' && !hitrostNastavljenaP)									//VOŽNJA NAPREJ
 				{
 					premik = hitrost;
 					hitrostNastavljenaP = true;
 				}
 				
-				if(badak == 's' && !hitrostNastavljenaM)								//VOŽNJA NAZAJ
+				if(ukaz == 's' && !hitrostNastavljenaM)									//VOŽNJA NAZAJ
 				{
 					premik = -hitrost;
 					hitrostNastavljenaM = true;
 				}
 				
-				if(badak == 'a' && !rotacijanastavljenaM)								//OBRAČANJE LEVO
+				if(ukaz == 'a' && !rotacijanastavljenaM)								//OBRAČANJE LEVO
 				{
 					rotacija = -hitrostRotacije;
 					rotacijanastavljenaM = true;
 				}
 				
-				if(badak == 'd' && !rotacijanastavljenaP)								//OBRAČANJE DESNO
+				if(ukaz == 'd' && !rotacijanastavljenaP)								//OBRAČANJE DESNO
 				{
 					rotacija = hitrostRotacije;
 					rotacijanastavljenaP = true;
@@ -106,7 +106,7 @@ public class SerialPovezava : MonoBehaviour {
 				
 				// '1' clears the held flags, but premik and rotacija keep their last values. They
 				// then decay only through the per-frame deltaTime scaling below.
-				if(badak == '1')														//UKAZ ZA USTAVITEV
+				if(ukaz == '1')															//UKAZ ZA USTAVITEV
 				{
 					hitrostNastavljenaP = false;
 					rotacijanastavljenaP = false;

@@ -9,7 +9,7 @@ using System;
 public class SerialSonceHitrost : MonoBehaviour {
 
 	public int count;
-	private static System.IO.Ports.SerialPort sp = new System.IO.Ports.SerialPort("COM8", 9600); //OBJEKT SERIJSKEGA PORTA
+	private static SerialPort sp = new SerialPort("COM8", 9600); //OBJEKT SERIJSKEGA PORTA
 	
 	public float hitrost = 10.0f;												//HITROST VOZILA V SMERI X
 	public float hitrostRotacije = 30.0f;										//HITROST OBRAČANJA TANKA
@@ -41,17 +41,17 @@ public class SerialSonceHitrost : MonoBehaviour {
 			{
 				// With the 4 ms ReadTimeout an idle frame throws and is ignored; one byte is
 				// handled per frame.
-				char obmotnica = (char)sp.ReadByte();							//preberi ukaz
-				if(obmotnica == 'l'){nastaviLuc (1);}							//nastavi jakost luči
-				if(obmotnica == 'k'){nastaviLuc (2);}
-				if(obmotnica == 'j'){nastaviLuc (3);}
+				char ukaz = (char)sp.ReadByte();								//preberi ukaz
+				if(ukaz == 'l'){nastaviLuc (1);}								//nastavi jakost luči
+				if(ukaz == 'k'){nastaviLuc (2);}
+				if(ukaz == 'j'){nastaviLuc (3);}
 				/*-----------------------------------*/
-				if(obmotnica == 'b'){nastaviHitrost (1);}						//nastavi stopnjo hitrosti
-				if(obmotnica == 'c'){nastaviHitrost (2);}
-				if(obmotnica == 'e'){nastaviHitrost (3);}
-				if(obmotnica == 'f'){nastaviHitrost (4);}
-				if(obmotnica == 'h'){nastaviHitrost (5);}
-				if(obmotnica == 'i'){nastaviHitrost (6);}
+				if(ukaz == 'b'){nastaviHitrost (1);}							//nastavi stopnjo hitrosti
+				if(ukaz == 'c'){nastaviHitrost (2);}
+				if(ukaz == 'e'){nastaviHitrost (3);}
+				if(ukaz == 'f'){nastaviHitrost (4);}
+				if(ukaz == 'h'){nastaviHitrost (5);}
+				if(ukaz == 'i'){nastaviHitrost (6);}
 			}
 			catch(System.Exception e)										//lovi napake branja
 			{
