@@ -19,7 +19,7 @@ public class klicdct : MonoBehaviour {
 	private double[,] DCTMatrika;
 	private double[,] DCTMatrikaT;
 	
-	private double[,] matrikaR;
+	private double[,] vmesniProdukt;
 	private int[] rezultat = new int[1];
 	private int stevecstevil;
 	
@@ -44,8 +44,8 @@ public class klicdct : MonoBehaviour {
 	private bool bazaZbrisana;										//PRIVATE BOOL AKO JE BAZA ZBRISANA
 		
 	private string SLIKA = "SLIKA";									//STRING IMENA ZA SLIKO V PLAYERPREFS
-	bool[] max = new bool[12];										//ZAČASNA SHRAMBA BITOV
-	private bool[] mini;											//ZAČASNA SHRAMBA BITOV BREZ VODILNIH NIČEL
+	bool[] bitiZNiclami = new bool[12];								//ZAČASNA SHRAMBA BITOV
+	private bool[] bitiBrezNicel;									//ZAČASNA SHRAMBA BITOV BREZ VODILNIH NIČEL
 	
 	void Update(){
 		if(brisiBazo == true && bazaZbrisana == false){
@@ -308,7 +308,7 @@ public class klicdct : MonoBehaviour {
 	/// Walks the block in zigzag order, appending to kodirano and overwriting visited cells with
 	/// 2033 to steer the walk; the block passed in is destroyed.
 	/// </summary>
-	private void CikCak(int[,] matrikarikar){															//FUNKCIJA KODIRA MATRIKO V CIKCAK OBLIKI
+	private void CikCak(int[,] blok){																	//FUNKCIJA KODIRA MATRIKO V CIKCAK OBLIKI
 		int stevilo = 2033;
 		int velikost = 7;
 		bool stop = false;
@@ -316,16 +316,14 @@ public class klicdct : MonoBehaviour {
 		int i = 0;
 		int j = 0;
 		
-		int v = 0;
-		
 		do{
-			kodirano[stevecstevil] = matrikarikar[j,i];													//PREPIS VREDNOSTI V KODIRANO POLJE
+			kodirano[stevecstevil] = blok[j,i];															//PREPIS VREDNOSTI V KODIRANO POLJE
 			stevecstevil+=1;
-			matrikarikar[j,i] = stevilo;																//OZNAČI POBRANO VREDNOST
-			if(i > 0 && j < velikost && (matrikarikar[j+1,i-1] < stevilo )){							//KORAK DIAGONALNO NAVZDOL
+			blok[j,i] = stevilo;																		//OZNAČI POBRANO VREDNOST
+			if(i > 0 && j < velikost && (blok[j+1,i-1] < stevilo )){									//KORAK DIAGONALNO NAVZDOL
 				i--;
 				j++;
-			}else if(i < velikost && j > 0 && (matrikarikar[j-1,i+1] < stevilo)){						//KORAK DIAGONALNO NAVZGOR
+			}else if(i < velikost && j > 0 && (blok[j-1,i+1] < stevilo)){								//KORAK DIAGONALNO NAVZGOR
 				i++;
 				j--;
 			} else if(i > 0 && i < velikost){
@@ -341,7 +339,7 @@ public class klicdct : MonoBehaviour {
 	}
 	
 	private void DCTMnozenjeMatrik(double[,] matrika){													//GLAVNA FUNKCIJA ZA IZRAČUN DISKRETNE KOSINUSNE TRANSFORMACIJE
-		int[,] matrikarMatrike = new int[8,8];
+		int[,] koeficienti = new int[8,8];
 		
 		for(int i = 0; i < 8; i ++){																	//CENTRIRAMO VREDNOSTI
 			for(int j = 0; j < 8; j++){
@@ -353,10 +351,10 @@ public class klicdct : MonoBehaviour {
 		DCTMatrikaT = Transponiraj(DCTMatrika);
 		// ZmnoziMatriki multiplies by the transpose of its second argument, so this product is
 		// D·Bᵀ. The next step multiplies by Dᵀ.
-		matrikaR = ZmnoziMatriki(DCTMatrika, matrika);
-		matrikarMatrike = ZmnoziMatrikiInt(matrikaR, DCTMatrikaT, true);
+		vmesniProdukt = ZmnoziMatriki(DCTMatrika, matrika);
+		koeficienti = ZmnoziMatrikiInt(vmesniProdukt, DCTMatrikaT, true);
 		
-		CikCak(matrikarMatrike);																					//KODIRAJ MATRIKO V CIKCAK OBLIKI
+		CikCak(koeficienti);																						//KODIRAJ MATRIKO V CIKCAK OBLIKI
 	}
 	
 	private double[,] Transponiraj(double[,] matrika){													//TRANSPONIRA MATRIKO
@@ -384,12 +382,12 @@ public class klicdct : MonoBehaviour {
 		return nova;
 	}
 	
-private int[,] ZmnoziMatrikiInt(double[,] matrika1, double[,] matrika2, bool stopnja){				//FUNKCIJA ZMNOŽI MATRIKI, PRI STISKANJU IZPUSTI KOEFICIENTE POD STOPNJO STISKANJA
+private int[,] ZmnoziMatrikiInt(double[,] matrika1, double[,] matrika2, bool stiskaj){				//FUNKCIJA ZMNOŽI MATRIKI, PRI STISKANJU IZPUSTI KOEFICIENTE POD STOPNJO STISKANJA
 		int[,] nova = new int[8,8];
 		double vsota = 0;
 		for(int i = 0; i < 8; i++){
 			for(int j = 0; j < 8; j++){
-				if(stopnja == true){																	//AKO STISKAMO
+				if(stiskaj == true){																	//AKO STISKAMO
 					// Coefficients whose zigzag rank is at or below stopnjaStiskanja are left as
 					// 0. The (int) cast truncates toward zero.
 					if(matrikastiskanja[i,j] > stopnjaStiskanja){
@@ -417,10 +415,10 @@ private int[,] ZmnoziMatrikiInt(double[,] matrika1, double[,] matrika2, bool sto
 	/// then a 4-bit length, a sign bit and the magnitude bits.
 	/// </summary>
 	private void TvorbaKodiranegaNiza(int[] matrika){													//FUNKCIJA TVORI KODIRAN NIZ BITOV: ZAPOREDJA NIČEL KODIRA Z DOLŽINO, OSTALE VREDNOSTI Z DOLŽINO, PREDZNAKOM IN BITI
-		bool[] beh;
-		bool[] beh1 = new bool[1];																		//PREDZNAK
-		bool[] beh2;
-		int ntckniel = 0;																				//ŠTEVEC ZAPOREDNIH NIČEL
+		bool[] biti;
+		bool predznak;																					//PREDZNAK
+		bool[] bitiDolzine;
+		int steviloNicel = 0;																			//ŠTEVEC ZAPOREDNIH NIČEL
 		int l = 6;																						//dolžina zapisa števila ničel
 		int l1 = 64;																					//preostale vrednosti v bloku
 		for(int i = 0; i < matrika.Length; i++){														//ZANKA PO VSEH VREDNOSTIH
@@ -439,99 +437,91 @@ private int[,] ZmnoziMatrikiInt(double[,] matrika1, double[,] matrika2, bool sto
 			}
 			if(i%64 == 0){																				//ZAČETEK BLOKA: DC KOEFICIENT
 				if(matrika[i] < 0){																		//PREDZNAK
-					beh1[0] = true;
+					predznak = true;
 				}else{
-					beh1[0] = false;
+					predznak = false;
 				}
-				vseskup[stevilobitov] = beh1[0];
+				vseskup[stevilobitov] = predznak;
 				stevilobitov+= 1;
 				Array.Copy(IntVBinarno( Math.Abs(matrika[i]), 11), 0, vseskup, stevilobitov, 11);		//11 BITOV ZA VREDNOST
 				stevilobitov+= 11;
 				l1 = 63;
 				l = 6;
 			}else if(matrika[i] == 0){																	//NIČLA
-				ntckniel++;
-			}else if((ntckniel > 0) && matrika[i] != 0){												//VREDNOST PO ZAPOREDJU NIČEL
+				steviloNicel++;
+			}else if((steviloNicel > 0) && matrika[i] != 0){											//VREDNOST PO ZAPOREDJU NIČEL
 				vseskup[stevilobitov] = false;
 				stevilobitov+=1;
 				if(stopnjaStiskanja < 11){
 					// Below level 11, runs of 1 or 2 zeros early in the block cost a single extra
 					// bit after the '01' prefix.
-					if(ntckniel < 3 && l1 > 16){														//KRATKO ZAPOREDJE NIČEL
+					if(steviloNicel < 3 && l1 > 16){													//KRATKO ZAPOREDJE NIČEL
 						vseskup[stevilobitov] = true;						
 						stevilobitov+=1;
-						if(ntckniel == 1){
-							beh2 = new bool[1];
-							beh2[0] = false;
-						}
-						else{
-							beh2 = new bool[1];
-							beh2[0] = true;
-						}
-						vseskup[stevilobitov] = beh2[0];
+						vseskup[stevilobitov] = steviloNicel == 2;										//ENA ALI DVE NIČLI
 						stevilobitov+=1;
 					}else{
 						
 						vseskup[stevilobitov] = false;
 						stevilobitov+=1;
-						beh = IntVBinarno(ntckniel, l);													//ŠTEVILO NIČEL
-						Array.Copy(beh, 0, vseskup, stevilobitov, l);
+						biti = IntVBinarno(steviloNicel, l);											//ŠTEVILO NIČEL
+						Array.Copy(biti, 0, vseskup, stevilobitov, l);
 						stevilobitov+=l;
 					}
 				}else{
-					beh = IntVBinarno(ntckniel, l);														//SAME KOT ZGORAJ 
-					Array.Copy(beh, 0, vseskup, stevilobitov, l);
+					biti = IntVBinarno(steviloNicel, l);												//SAME KOT ZGORAJ 
+					Array.Copy(biti, 0, vseskup, stevilobitov, l);
 					stevilobitov+=l;
 				}
-				l1-=ntckniel;
+				l1-=steviloNicel;
 				l1--;
-				ntckniel = 0;
-				beh = IntVBinarnoBrezDolzine( Math.Abs(matrika[i]));					//BITI VREDNOSTI BREZ VODILNIH NIČEL
-				beh2 = IntVBinarno(beh.Length, 4);										//DOLŽINA ZAPISA VREDNOSTI
+				steviloNicel = 0;
+				biti = IntVBinarnoBrezDolzine( Math.Abs(matrika[i]));					//BITI VREDNOSTI BREZ VODILNIH NIČEL
+				bitiDolzine = IntVBinarno(biti.Length, 4);								//DOLŽINA ZAPISA VREDNOSTI
 				if(matrika[i] < 0){
-					beh1[0] = true;
+					predznak = true;
 				}else{
-					beh1[0] = false;
+					predznak = false;
 				}
-				Array.Copy(beh2, 0, vseskup, stevilobitov, 4);
+				Array.Copy(bitiDolzine, 0, vseskup, stevilobitov, 4);
 				stevilobitov+=4;
-				vseskup[stevilobitov] = beh1[0];
+				vseskup[stevilobitov] = predznak;
 				stevilobitov+=1;
-				Array.Copy(beh, 0, vseskup, stevilobitov, beh.Length);
-				stevilobitov+=  beh.Length;
+				Array.Copy(biti, 0, vseskup, stevilobitov, biti.Length);
+				stevilobitov+=  biti.Length;
 			}else if(matrika[i] != 0){
-				beh = IntVBinarnoBrezDolzine( Math.Abs(matrika[i]));
-				beh2 = IntVBinarno(beh.Length, 4);														//DOLŽINA ZAPISA VREDNOSTI
+				biti = IntVBinarnoBrezDolzine( Math.Abs(matrika[i]));
+				bitiDolzine = IntVBinarno(biti.Length, 4);												//DOLŽINA ZAPISA VREDNOSTI
 				if(matrika[i] < 0){
-					beh1[0] = true;
+					predznak = true;
 				}else{
-					beh1[0] = false;															
+					predznak = false;															
 				}
 				l1--;
 				vseskup[stevilobitov] = true;
 				stevilobitov+=1;
-				Array.Copy(beh2, 0, vseskup, stevilobitov, 4);
+				Array.Copy(bitiDolzine, 0, vseskup, stevilobitov, 4);
 				stevilobitov+=4;
-				vseskup[stevilobitov] = beh1[0];
+				vseskup[stevilobitov] = predznak;
 				stevilobitov+=1;
-				Array.Copy(beh, 0, vseskup, stevilobitov, beh.Length);
-				stevilobitov+=  beh.Length;
+				Array.Copy(biti, 0, vseskup, stevilobitov, biti.Length);
+				stevilobitov+=  biti.Length;
 			}
 			// A block ending in zeros writes the trailing run and resets the width and count for
 			// the next block.
 			if(((i+1)%64 == 0) && (matrika[i] == 0)){													//KONEC BLOKA Z NIČLAMI
-				beh = IntVBinarno(ntckniel, l);
+				biti = IntVBinarno(steviloNicel, l);
 				vseskup[stevilobitov] = false;
 				stevilobitov+=1;
 				if(stopnjaStiskanja < 11){																//SAME KOT PREJ
 					vseskup[stevilobitov] = false;
 					stevilobitov+=1;
 				}
-				Array.Copy(beh, 0, vseskup, stevilobitov, l);
+				Array.Copy(biti, 0, vseskup, stevilobitov, l);
 				stevilobitov+= l;
-				l1-=ntckniel;																			
+				l1-=steviloNicel;																			
 				l = 6;
-				ntckniel = 0;																			
+				steviloNicel = 0;																			
 				l1 = 64;
 			}
 		}
@@ -545,22 +535,22 @@ private int[,] ZmnoziMatrikiInt(double[,] matrika1, double[,] matrika2, bool sto
 		for(int i = 0; i < 12; i++)
 		{
 			int vred = (1 << i) & (n);
-			max[11 - i] = !(vred == 0);
+			bitiZNiclami[11 - i] = !(vred == 0);
 		}
 		for(int i = 0; i < 12; i++){																	//POIŠČI PRVI POSTAVLJENI BIT
-			if(max[i] == true){
-				mini = new bool[12 - i];
-				int StoriZacetka = i;																	//ZAČETNI INDEKS
-				for(int u = 0;u<12-StoriZacetka;u++){
-					mini[u] = max[i];
+			if(bitiZNiclami[i] == true){
+				bitiBrezNicel = new bool[12 - i];
+				int zacetek = i;																		//ZAČETNI INDEKS
+				for(int u = 0;u<12-zacetek;u++){
+					bitiBrezNicel[u] = bitiZNiclami[i];
 					i++;
 				}
 				break;
 			}else if(i == 11){																			//AKO JE ŠTEVILO NIČ
-				mini = new bool[1];
-				mini[0] = false;
+				bitiBrezNicel = new bool[1];
+				bitiBrezNicel[0] = false;
 			}
 		}
-		return mini;
+		return bitiBrezNicel;
 	}
 }
