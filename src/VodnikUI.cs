@@ -132,16 +132,16 @@ public class VodnikUI : MonoBehaviour {
 		switch(nalozenLevel)
 		{
 			case 1:
-				Vector2 kordinateTocke = randomKoordinate();										//DOBI NAKLJUČNE KOORDINATE PROSTE TOČKE NA MAPI
+				Vector2 nakljucnaTocka = randomKoordinate();										//DOBI NAKLJUČNE KOORDINATE PROSTE TOČKE NA MAPI
 				// DobiPot gets the goal first and the enemy's own cell second; Point takes row (y)
 				// then column (x), so the random point's fields are swapped to match.
-				trenutnaPot = astar.DobiPot(new Point((int)kordinateTocke.y,(int)kordinateTocke.x),new Point(sovraznikY,sovraznikX),matrikaMape);
+				trenutnaPot = astar.DobiPot(new Point((int)nakljucnaTocka.y,(int)nakljucnaTocka.x),new Point(sovraznikY,sovraznikX),matrikaMape);
 				break;
 			case 2:
 				if(globalne.nikoliVidel)															//AKO SOVRAŽNIK IGRALCA ŠE NI VIDEL IZVEDI ISTO KOT V LEVELU 1
 				{
-					Vector2 kordinateTocke2 = randomKoordinate();
-					trenutnaPot = astar.DobiPot(new Point((int)kordinateTocke2.y,(int)kordinateTocke2.x),new Point(sovraznikY,sovraznikX),matrikaMape);
+					Vector2 nakljucnaTocka2 = randomKoordinate();
+					trenutnaPot = astar.DobiPot(new Point((int)nakljucnaTocka2.y,(int)nakljucnaTocka2.x),new Point(sovraznikY,sovraznikX),matrikaMape);
 				}
 				else																				//SICER PLANIRAJ POT DO IGRALCA
 				{
@@ -270,7 +270,6 @@ public class VodnikUI : MonoBehaviour {
 	*/
 	private Vector2 randomKoordinate()
 	{
-		Vector3 izhodisce = new Vector3(142, 7, 182);
 		while(true)											//PONAVLJAJ, DOKLER NE NAJDEŠ PROSTE TOČKE
 		{
 			int randomI = Random.Range(0, 16);				//VSA DOSEGLJIVOST NAŠE REŠETKE
